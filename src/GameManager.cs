@@ -66,7 +66,11 @@ public class GameManager : MonoBehaviour {
 	}
 	
 	public void ActivateEnemies(){
-	
+		Transform Enemies = GameObject.Find("Enemy").transform;
+		for(int i = 0; i < TotalEnemies; i++)
+		{
+			Enemies.GetChild(i).gameObject.SetActive(true);
+		}
 	}
 	public void StartGame(){
 		int GamesPlayed = PlayerPrefs.GetInt("GamePlayed",0);

@@ -85,7 +85,7 @@ public class GameTimer : MonoBehaviour {
 		
 		EB.SetValueCurrent((int)timer1);
 		
-		if(s <= 0)
+		if(timer <= 0)
 		{
 			FinalL.text = "You Did Not reach next checkpoint within Time limit";
 			GameLose();

@@ -26,7 +26,7 @@ public class InputOptions : MonoBehaviour {
 		SL.value = PlayerPrefs.GetFloat("Intensity",1);
 		// When this flag is 1, the stored input is applied and the race starts without showing
 		// Controls.
-		if(PlayerPrefs.GetInt("InputSet",0) == 1)
+		if(PlayerPrefs.GetInt("INPUTSet",0) == 1)
 		{
 			HUD.SetActive(true);
 			Controls.SetActive(false);

@@ -27,7 +27,7 @@ namespace UnitySampleAssets.Vehicles.Car
             {
                 // While the INPUT preference is 1, tilt replaces h every physics step, so values
                 // passed to Horizontal are discarded.
-                h = Input.acceleration.x;
+                h = Input.acceleration.x * PlayerPrefs.GetFloat("Intensity", 1);
             }
             car.Move(h, v);
         }
