@@ -30,6 +30,7 @@ public static class Scenes {
 			Time.Advance(seconds);
 			Send("FixedUpdate", true);
 			Send("Update", true);
+			Time.RunDue();
 			if (Application.levelToLoad != null)
 				Load(Application.levelToLoad);
 		}
@@ -63,7 +64,6 @@ public static class Scenes {
 
 	static GameObject Car (string name, GameObject parent, bool active) {
 		GameObject body = Make("Car", Make(name, parent, active));
-		body.tag = "Player";
 		body.AddComponent<Renderer>();
 		body.AddComponent<ShowRoomDisplay>().MyTexts = Colours.Select(c => new Texture2D { name = c }).ToArray();
 		return body;
@@ -113,6 +113,7 @@ public static class Scenes {
 		gm.LevelRotations = Enumerable.Range(0, 6).Select(i => new Vector3(0, 30 * i, 0)).ToArray();
 		gm.CarsToDisplay = new[] { "Car1", "Car2" }.Select(name => {
 			GameObject body = Car(name, null, false);
+			body.tag = "Player";
 			body.AddComponent<Rigidbody>();
 			body.AddComponent<Collider>();
 			body.AddComponent<CarController>();

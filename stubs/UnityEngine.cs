@@ -211,6 +211,8 @@ namespace UnityEngine {
 		public static void Advance (float seconds) {
 			deltaTime = seconds * timeScale;
 			time += deltaTime;
+		}
+		public static void RunDue () {
 			foreach (Call call in calls.OrderBy(c => c.At).ToArray()) {
 				if (call.At > time || !calls.Contains(call))
 					continue;
