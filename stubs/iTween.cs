@@ -14,9 +14,10 @@ public class iTween : MonoBehaviour {
 	}
 	public static void MoveTo (GameObject target, Hashtable args) {
 		Transform t = target.transform;
-		Vector3 p = args.ContainsKey("islocal") && (bool)args["islocal"] ? t.localPosition : t.position;
+		bool local = args.ContainsKey("islocal") && (bool)args["islocal"];
+		Vector3 p = local ? t.localPosition : t.position;
 		p.x = Convert.ToSingle(args["x"]);
-		if (args.ContainsKey("islocal") && (bool)args["islocal"])
+		if (local)
 			t.localPosition = p;
 		else
 			t.position = p;
