@@ -93,8 +93,8 @@ public class GameTimer : MonoBehaviour {
 		CurrentTime = Time.time - startTime;
 		h = Mathf.Floor(CurrentTime / 3600);
 		m = Mathf.Floor(CurrentTime / 60);
-		s = CurrentTime % 60.0f;
-		// For example, 75.4 s shows as 00:01:15, because the 00 format rounds the seconds.
+		s = Mathf.Floor(CurrentTime % 60.0f);
+		// For example, 75.7 s shows as 00:01:15, because the seconds are cut before the 00 format.
 		CurrentTimeLabel.text = string.Format ("{0:00}",h) + ":" +string.Format ("{0:00}",m) + ":" + string.Format ("{0:00}",s);
 	}
 	public void INCTimer(){
@@ -124,7 +124,7 @@ public class GameTimer : MonoBehaviour {
 		ScoreWin.text = Scores.ToString ("F0");
 		float h = Mathf.Floor(CurrentTime / 3600);
 		float m = Mathf.Floor(CurrentTime / 60);
-		float s = CurrentTime % 60.0f;
+		float s = Mathf.Floor(CurrentTime % 60.0f);
 		TimerWin.text = string.Format ("{0:00}",h) + ":" +string.Format ("{0:00}",m) + ":" + string.Format ("{0:00}",s);
 		float BestTime = PlayerPrefs.GetFloat("BestTime",0);
 		// A stored 0 means there is no best time yet, so the first win always sets it.
@@ -135,7 +135,7 @@ public class GameTimer : MonoBehaviour {
 		}
 		h = Mathf.Floor(BestTime / 3600);
 		m = Mathf.Floor(BestTime / 60);
-		s = BestTime % 60.0f;
+		s = Mathf.Floor(BestTime % 60.0f);
 		TimerBestWin.text = string.Format ("{0:00}",h) + ":" +string.Format ("{0:00}",m) + ":" + string.Format ("{0:00}",s);
 		GM.WinGame();
 	}
