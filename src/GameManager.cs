@@ -46,10 +46,9 @@ public class GameManager : MonoBehaviour {
 	/// </summary>
 	void Awake(){
 
-		string SelectedCar = PlayerPrefs.GetString("SelectedCar","1");
 		// SelectedCar is 1-based: "1" selects CarsToDisplay[0]. A non-numeric value makes
 		// int.Parse throw.
-		int selectedCar = int.Parse(SelectedCar);
+		int selectedCar = int.Parse(PlayerPrefs.GetString("SelectedCar","1"));
 
 		CarsToDisplay[selectedCar - 1].SetActive(true);
 		ActiveCar = CarsToDisplay[selectedCar - 1];

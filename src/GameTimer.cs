@@ -78,12 +78,8 @@ public class GameTimer : MonoBehaviour {
 			return;
 		// The timer only runs while unpaused, so the countdown and pauses use none of the limit.
 		timer -= Time.deltaTime;
-		float h = Mathf.Floor(timer / 3600);
-		float m = Mathf.Floor(timer / 60);
-		float s = timer % 60.0f;
-		float timer1 = timer;
 		
-		EB.SetValueCurrent((int)timer1);
+		EB.SetValueCurrent((int)timer);
 		
 		if(timer <= 0)
 		{
@@ -91,9 +87,9 @@ public class GameTimer : MonoBehaviour {
 			GameLose();
 		}
 		CurrentTime = Time.time - startTime;
-		h = Mathf.Floor(CurrentTime / 3600);
-		m = Mathf.Floor(CurrentTime / 60);
-		s = Mathf.Floor(CurrentTime % 60.0f);
+		float h = Mathf.Floor(CurrentTime / 3600);
+		float m = Mathf.Floor(CurrentTime / 60);
+		float s = Mathf.Floor(CurrentTime % 60.0f);
 		// For example, 75.7 s shows as 00:01:15, because the seconds are cut before the 00 format.
 		CurrentTimeLabel.text = string.Format ("{0:00}",h) + ":" +string.Format ("{0:00}",m) + ":" + string.Format ("{0:00}",s);
 	}

@@ -9,8 +9,7 @@ public class MenuManager : MonoBehaviour {
 	public UIButton[] LevelsBtns;
 	void Start () {
 		// Marks collection slot 1 as collected on every menu load.
-		string incol = "InCollection1";
-		PlayerPrefs.SetString(incol,"Collected");
+		PlayerPrefs.SetString("InCollection1","Collected");
 		int MLevels = PlayerPrefs.GetInt("MaxLevels",0);
 		// Button 0 is left unchanged. Buttons 1..MaxLevels are enabled, capped by the array, so
 		// MaxLevels 2 enables buttons 1 and 2.
