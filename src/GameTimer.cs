@@ -102,7 +102,7 @@ public class GameTimer : MonoBehaviour {
 		PlayerPrefs.SetFloat("TotalCash",c);
 		Scores += timer * CPNumber * 10;
 		timer = 100;
-		ScoreLabel.text = "" + Scores.ToString("F0");
+		ScoreLabel.text = Scores.ToString("F0");
 		if(CPNumber >= TotalCPs)
 		{
 			GameWin();
@@ -116,7 +116,7 @@ public class GameTimer : MonoBehaviour {
 			b = PlayerPrefs.GetFloat("BestCash",0);
 		}
 		
-		ScoreBestWin.text = "" + b.ToString("F0");
+		ScoreBestWin.text = b.ToString("F0");
 		ScoreWin.text = Scores.ToString ("F0");
 		float h = Mathf.Floor(CurrentTime / 3600);
 		float m = Mathf.Floor(CurrentTime / 60);

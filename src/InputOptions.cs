@@ -98,24 +98,24 @@ public class InputOptions : MonoBehaviour {
 		PrevBtn.SetActive(true);
 		// The current button slides to x -890 and the next one to 0. PrevCh mirrors this with
 		// +890.
-		iTween.MoveTo(ChallengesBtns[Ch].gameObject,iTween.Hash("x",-890,"islocal",true,"easetype",iTween.EaseType.easeInOutBack,"time",0.4f));
+		iTween.MoveTo(ChallengesBtns[Ch],iTween.Hash("x",-890,"islocal",true,"easetype",iTween.EaseType.easeInOutBack,"time",0.4f));
 		Ch ++;
 		// Ch stays within 0..Length-1 only because the arrow at each end is hidden.
 		if(Ch == ChallengesBtns.Length-1)
 		{
 			NextBtn.SetActive(false);
 		}
-		iTween.MoveTo(ChallengesBtns[Ch].gameObject,iTween.Hash("x",0,"islocal",true,"easetype",iTween.EaseType.easeInOutBack,"time",0.4f));
+		iTween.MoveTo(ChallengesBtns[Ch],iTween.Hash("x",0,"islocal",true,"easetype",iTween.EaseType.easeInOutBack,"time",0.4f));
 	}
 	public void PrevCh(){
 		NextBtn.SetActive(true);
-		iTween.MoveTo(ChallengesBtns[Ch].gameObject,iTween.Hash("x",890,"islocal",true,"easetype",iTween.EaseType.easeInOutBack,"time",0.4f));
+		iTween.MoveTo(ChallengesBtns[Ch],iTween.Hash("x",890,"islocal",true,"easetype",iTween.EaseType.easeInOutBack,"time",0.4f));
 		Ch --;
 		if(Ch == 0)
 		{
 			PrevBtn.SetActive(false);
 		}
-		iTween.MoveTo(ChallengesBtns[Ch].gameObject,iTween.Hash("x",0,"islocal",true,"easetype",iTween.EaseType.easeInOutBack,"time",0.4f));
+		iTween.MoveTo(ChallengesBtns[Ch],iTween.Hash("x",0,"islocal",true,"easetype",iTween.EaseType.easeInOutBack,"time",0.4f));
 	}
 	public void InputOption_buttons(){
 		PlayerPrefs.SetInt("INPUT",0);

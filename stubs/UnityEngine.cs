@@ -31,7 +31,6 @@ namespace UnityEngine {
 			AddComponent<Transform>();
 		}
 		public Transform transform { get { return GetComponent<Transform>(); } }
-		public GameObject gameObject { get { return this; } }
 		public bool activeInHierarchy { get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
 		public void SetActive (bool value) {
 			activeSelf = value;
