@@ -57,9 +57,9 @@ public class GameManager : MonoBehaviour {
 		EnableDisable(false);
 	}
 	public void NextLevel(){
-		int c = PlayerPrefs.GetInt("Level",0);
-		c = c + 1;
-		PlayerPrefs.SetInt("Level",c);
+		int level = PlayerPrefs.GetInt("Level",0);
+		level = level + 1;
+		PlayerPrefs.SetInt("Level",level);
 		// Reloads the same scene, and Start then reads the new level index.
 		Application.LoadLevel(Application.loadedLevel);
 	}
@@ -138,10 +138,10 @@ public class GameManager : MonoBehaviour {
 		Paused = true;
 		EnableDisable(false);
 		int MLevels = PlayerPrefs.GetInt("MaxLevels",0);
-		int d = PlayerPrefs.GetInt("Level",0);
+		int level = PlayerPrefs.GetInt("Level",0);
 		// Only winning the highest unlocked level raises MaxLevels, so replays unlock nothing.
 		// Winning level 2 with MaxLevels 2 stores 3.
-		if(MLevels == d)
+		if(MLevels == level)
 		{
 			MLevels = MLevels + 1;
 			PlayerPrefs.SetInt("MaxLevels",MLevels);

@@ -95,11 +95,11 @@ public class GameTimer : MonoBehaviour {
 	}
 	public void INCTimer(){
 		CPNumber ++;
-		float c = PlayerPrefs.GetFloat("TotalCash",0);
+		float cash = PlayerPrefs.GetFloat("TotalCash",0);
 		// Time left and checkpoint order both raise the reward. Reaching the 2nd checkpoint with
 		// 40 s left adds 40 × 2 × 10 = 800, both to TotalCash and to this run.
-		c += timer * CPNumber * 10;
-		PlayerPrefs.SetFloat("TotalCash",c);
+		cash += timer * CPNumber * 10;
+		PlayerPrefs.SetFloat("TotalCash",cash);
 		Scores += timer * CPNumber * 10;
 		timer = 100;
 		ScoreLabel.text = Scores.ToString("F0");
@@ -109,14 +109,14 @@ public class GameTimer : MonoBehaviour {
 		}
 	}
 	private void GameWin(){
-		float b = PlayerPrefs.GetFloat("BestCash",0);
-		if(Scores > b)
+		float bestCash = PlayerPrefs.GetFloat("BestCash",0);
+		if(Scores > bestCash)
 		{
 			PlayerPrefs.SetFloat("BestCash",Scores);
-			b = PlayerPrefs.GetFloat("BestCash",0);
+			bestCash = PlayerPrefs.GetFloat("BestCash",0);
 		}
 		
-		ScoreBestWin.text = b.ToString("F0");
+		ScoreBestWin.text = bestCash.ToString("F0");
 		ScoreWin.text = Scores.ToString ("F0");
 		float h = Mathf.Floor(CurrentTime / 3600);
 		float m = Mathf.Floor(CurrentTime / 60);

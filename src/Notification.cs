@@ -15,9 +15,9 @@ public class Notification : MonoBehaviour {
 	/// <summary>
 	/// Shows the text and hides the whole object one second later.
 	/// </summary>
-	public void MyText(string abc){
+	public void MyText(string text){
 		gameObject.SetActive(true);
-		MyLabel.text = abc;
+		MyLabel.text = text;
 		Move = true;
 		Invoke("Disapear",1);
 	}
